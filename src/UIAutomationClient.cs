@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Accessibility;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Windows.Automation;
@@ -412,6 +413,14 @@ namespace UIAutomationClient
     #region Interface for controls which are having individual condition null, and, or control patterns
 
     /// <summary> 
+    /// Base of all conditions used to filter UI Automation elements; it has no members of its own.
+    /// </summary>
+    [ComImport, Guid("352FFBA8-0973-437C-A61F-F64CAFD81DF9"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IUIAutomationCondition
+    {
+    }
+
+    /// <summary> 
     /// Represents a compound condition that is true if both its subconditions are true.
     /// </summary>
    [ComImport, Guid("A7D0AF36-B912-45FE-9855-091DDC174AEC"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
@@ -580,7 +589,7 @@ namespace UIAutomationClient
         /// Created IRawElementProviderSimple. If hr is anything except S_OK, pRetVal should be ignored. If the creation itself worked but there was no provider to create (for example, if the window passed in is not a Win32 window), then nullptr (Nothing) is provided.
         /// </returns>
         [return: MarshalAs(UnmanagedType.Interface)]
-        System.Windows.Automation.Providers.IRawElementProviderSimple CreateProvider([In] IntPtr hwnd, [In] int idObject, [In] int idChild);
+        System.Windows.Automation.Provider.IRawElementProviderSimple CreateProvider([In] IntPtr hwnd, [In] int idObject, [In] int idChild);
 
         /// <summary> 
         /// Gets a unique identifier for the proxy factory. If this factory is not one that operates on an HWND level, this can be a BSTR with zero length.
