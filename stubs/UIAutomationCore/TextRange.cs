@@ -33,8 +33,9 @@ namespace UIAutomationClient
         /// <summary>A child stands in the text where its Name first occurs.</summary>
         internal static TextRange OfChild(CUIAutomation core, Node node, Node child)
         {
-            int at = child.Get(30005) is string name ? TextOf(node).IndexOf(name) : -1;
-            return at < 0 ? null : new TextRange(core, node, at, at + ((string)child.Get(30005)).Length);
+            var name = child.Get(30005) as string;
+            int at = name == null ? -1 : TextOf(node).IndexOf(name);
+            return at < 0 ? null : new TextRange(core, node, at, at + name.Length);
         }
 
         /// <summary>The offsets where a unit starts, with 0 and the end of the text.</summary>
@@ -118,7 +119,7 @@ namespace UIAutomationClient
             var bounds = Bounds(unit);
             bool empty = Start == End;
             int at = bounds.Last(b => b <= Start);
-            int moved = Step(empty ? bounds : bounds.Where(b => b < TextOf(node).Length).ToList(), ref at, count);
+            int moved = Step(empty ? bounds : bounds.Where(b => b < bounds.Last()).ToList(), ref at, count);
             (Start, End) = (at, empty ? at : After(bounds, at));
             return moved;
         }
