@@ -64,10 +64,11 @@ namespace UIAutomationClient
         /// <summary>The application side receives an input on this node (for synchronized input).</summary>
         public void DeliverInput(SynchronizedInputType input)
         {
-            var (listening, types) = Automation?.Listener ?? default;
+            var core = Automation;
+            var (listening, types) = core?.Listener ?? default;
             if (listening == null || (types & input) == 0) return;
-            Automation.Listener = default;
-            Automation.RaiseEvent(listening == this ? 20020 : 20022, listening);
+            core.Listener = default;
+            core.RaiseEvent(listening == this ? 20020 : 20022, listening);
         }
 
         internal CUIAutomation Automation => Parent == null ? Core : Parent.Automation;
