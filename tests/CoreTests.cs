@@ -14,7 +14,7 @@ public class CoreTests
         Enumerable.Range(0, elements.Length).Select(i => (string)elements.GetElement(i).GetCurrentPropertyValueEx(30005, 0)).ToArray();
 
     [Fact]
-    public void J1_ReachElements()
+    public void ReachElements()
     {
         var a = app.Automation;
         app.Core.Root.Add(new Node { [30005] = "Behind", [30001] = new double[] { 0, 0, 500, 500 } });
@@ -32,7 +32,7 @@ public class CoreTests
     }
 
     [Fact]
-    public void J2_Conditions()
+    public void Conditions()
     {
         var a = app.Automation;
         var name = a.CreatePropertyConditionEx(30005, "ok", PropertyConditionFlags_IgnoreCase);
@@ -68,7 +68,7 @@ public class CoreTests
     }
 
     [Fact]
-    public void J3_FindWithACache()
+    public void FindWithACache()
     {
         var request = app.NameRequest();
         request.AddPattern(10000);
@@ -113,7 +113,7 @@ public class CoreTests
     }
 
     [Fact]
-    public void J4_WalkTheTree()
+    public void WalkTheTree()
     {
         var walker = app.Automation.CreateTreeWalker(app.Automation.ControlViewCondition);
         Assert.Same(app.Automation.ControlViewCondition, walker.condition);
@@ -131,7 +131,7 @@ public class CoreTests
     }
 
     [Fact]
-    public void J13_NamesAndSupport()
+    public void NamesAndSupport()
     {
         var a = app.Automation;
         Assert.Equal(("Name", "Invoke", "#30999", "#10999"), (a.GetPropertyProgrammaticName(30005), a.GetPatternProgrammaticName(10000), a.GetPropertyProgrammaticName(30999), a.GetPatternProgrammaticName(10999)));

@@ -10,7 +10,7 @@ public class EventTests
     readonly Recorder recorder = new();
 
     [Fact]
-    public void J11_Events()
+    public void Events()
     {
         var a = app.Automation;
         var window = app.Find("main");
@@ -63,7 +63,7 @@ public class EventTests
     }
 
     [Fact]
-    public void J12_ProxyFactories()
+    public void ProxyFactories()
     {
         var factory = new Factory();
         var entry = app.Automation.CreateProxyFactoryEntry(factory);

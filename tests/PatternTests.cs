@@ -21,7 +21,7 @@ public class PatternTests
     object Current(Node node, int propertyId) => app.ElementOf(node).GetCurrentPropertyValueEx(propertyId, 0);
 
     [Fact]
-    public void J5_PressTypeExpandDock()
+    public void PressTypeExpandDock()
     {
         app.Automation.AddAutomationEventHandler(20009, app.Root, TreeScope_Subtree, app.NameRequest(), recorder);
         ((IUIAutomationInvokePattern)app.Find("ok").GetCurrentPattern(10000)).Invoke();
@@ -36,7 +36,7 @@ public class PatternTests
     }
 
     [Fact]
-    public void J6_Windows()
+    public void Windows()
     {
         app.Window[30087] = true;
         var window = Pattern<IUIAutomationWindowPattern>(app.Window, 10009);
@@ -66,7 +66,7 @@ public class PatternTests
     }
 
     [Fact]
-    public void J7_ScrollAndViews()
+    public void ScrollAndViews()
     {
         app.Edit[30054] = app.Edit[30056] = 20.0;
         app.Edit[30055] = 50.0;
@@ -90,7 +90,7 @@ public class PatternTests
     }
 
     [Fact]
-    public void J8_GridsAndContainers()
+    public void GridsAndContainers()
     {
         app.Ok[30064] = 0; app.Ok[30065] = 1;
         app.Edit[30064] = 1; app.Edit[30065] = 0;
@@ -109,7 +109,7 @@ public class PatternTests
     }
 
     [Fact]
-    public void J9_SynchronizedInput()
+    public void SynchronizedInput()
     {
         app.Automation.AddAutomationEventHandler(20020, app.Root, TreeScope_Subtree, app.NameRequest(), recorder);
         app.Automation.AddAutomationEventHandler(20022, app.Root, TreeScope_Subtree, app.NameRequest(), recorder);
@@ -127,7 +127,7 @@ public class PatternTests
     }
 
     [Fact]
-    public void J14_MsaaBridge()
+    public void MsaaBridge()
     {
         app.Automation.AddAutomationEventHandler(20009, app.Root, TreeScope_Subtree, app.NameRequest(), recorder);
         app.Ok[30092] = "OK button"; app.Ok[30095] = 43; app.Ok[30096] = 0; app.Ok[30100] = "Press";

@@ -20,7 +20,7 @@ public class TextTests
     }
 
     [Fact]
-    public void J10_Text()
+    public void Text()
     {
         var document = text.DocumentRange;
         Assert.Equal("Hello big world\nsecond OK line", document.GetText(-1));
